@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no members.
+/// </summary>
+public class WheelAlignment_Script : MonoBehaviour {
+
+
+
+}
