@@ -311,7 +311,7 @@ public class Game
 		{
 			Texture[] textures = field.GetValue(script) as Texture[];
 			for (int i = 0; textures != null && i < textures.Length; i++)
-				textures[i] = Blank(field.Name + "[" + i + "]");
+				textures[i] = textures[i] ?? Blank(field.Name + "[" + i + "]");
 			if (field.GetValue(script) != null)
 				continue;
 			if (field.FieldType == typeof(Texture))

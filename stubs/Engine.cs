@@ -78,7 +78,7 @@ namespace UnityEngine
 		}
 
 		// Messages are found by reflection, private ones included; a script's error is printed and the frame goes on.
-		public static void Send(Component component, string message, params object[] args)
+		internal static void Send(Component component, string message, params object[] args)
 		{
 			MethodInfo method = component.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null)

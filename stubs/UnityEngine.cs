@@ -188,8 +188,8 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			if (!AudioListener.pause)
-				Console.WriteLine("sound: " + (clip == null ? "none" : clip.name));
+			if (!AudioListener.pause && clip != null)
+				Console.WriteLine("sound: " + clip.name);
 		}
 	}
 
