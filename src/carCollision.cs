@@ -110,11 +110,11 @@ void OnTriggerEnter(Collider obj){
 	}
 	}
 	/// <summary>
-	/// Does not wait when carDead is false and only subtracts 28; when carDead is true it plays the
-	/// explosion, waits four seconds, saves the results and loads the end screen.
+	/// Does not wait when carDead is false or the death sequence has begun, and only subtracts 28;
+	/// else it plays the explosion, waits four seconds, saves the results and loads the end screen.
 	/// </summary>
 	IEnumerator minus() {
-	if(carDead){	
+	if(carDead && !sleepVelocity){	
 		audio.clip = explosionSnd;
 		if(!audio.isPlaying && !AudioListener.pause)
 		audio.Play();

@@ -115,13 +115,13 @@ public class mainMenu : MonoBehaviour
 		WWW adsStatus = new WWW ("http://www.ads-config.example/games/advancecarracing/ads.txt");
 
 		yield return adsStatus;
-		if (string.IsNullOrEmpty (adsStatus.error)) {
-			// Splits on the newline character only; with CRLF line endings each line keeps a
-			// trailing '\r'.
-			string[] txt=adsStatus.text.Split ( "\n"[0] );
+		// Splits on the newline character only; with CRLF line endings each line keeps a
+		// trailing '\r'.
+		string[] txt=adsStatus.text.Split ( "\n"[0] );
+		if (string.IsNullOrEmpty (adsStatus.error) && txt.Length > 1 && txt[1].Length > 10) {
 			
 			// Line 1 of the config is read as four two-letter codes at columns 0, 3, 6 and 9, e.g.
-			// "AM NA CB CB". A shorter line throws here, and the fallback below is never reached.
+			// "AM NA CB CB". A missing or shorter line takes the fallback below.
 			PlayerPrefs.SetString("MM",txt[1].Substring(0,2));
 			PlayerPrefs.SetString("GP",txt[1].Substring(3,2));
 			PlayerPrefs.SetString("GO",txt[1].Substring(6,2));
