@@ -11,7 +11,7 @@ public class closing : MonoBehaviour {
 	public GameObject txt;
 	public bool exit;
 	void Start () {
-		StartCoroutine("dildil");
+		StartCoroutine("showExitAfterWait");
 	}
 	
 	void OnGUI () {
@@ -23,7 +23,7 @@ public class closing : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator dildil(){
+	IEnumerator showExitAfterWait(){
 	yield return new WaitForSeconds(8);
 	exit = true;
 	loading.active = false;
