@@ -9,7 +9,7 @@ public class Traffic : MonoBehaviour {
 	private Vector3 myPos;
 	private float speed = 5.0f;
 	private int currentLine;
-	private bool chnageLine = false;
+	private bool changeLine = false;
 	private float lineTimeOut = 10.0f;
 	public GameObject smoke;
 	private bool hitted = false;

@@ -12,7 +12,7 @@ public class carCollision : MonoBehaviour {
 	/// <summary>
 	/// Reset to 140 in Start and by a heart pickup; each minus call takes 28, so five hits leave 0.
 	/// </summary>
-	static public float carDameg = 30;
+	static public float carDamage = 30;
 	public static bool shield;
 	public static bool carDead;
 	
@@ -22,7 +22,7 @@ public class carCollision : MonoBehaviour {
 	// Race mode from the menu: 0 normal, 1 kid, 2 police. Damage only counts in modes 0 and 2.
 	mode = PlayerPrefs.GetInt("mode");
 	sleepVelocity = false;
-	carDameg = 140;
+	carDamage = 140;
 	carDead = false;
 	gameManager.pause = false;
 	Time.timeScale = 1;
@@ -44,7 +44,7 @@ void OnTriggerEnter(Collider obj){
 		gameManager.lapNum++;
 		}
 	if(obj.gameObject.CompareTag("heart")){
-		carDameg = 140;
+		carDamage = 140;
 		Destroy(obj.gameObject);
 		
 		}
@@ -65,7 +65,7 @@ void OnTriggerEnter(Collider obj){
 	void LateUpdate(){
 	if(mode == 2 || mode == 0){
 	// Death is started here once damage drops below 5; carDead guards against starting it twice.
-	if(carDameg < 5 && carDead == false){
+	if(carDamage < 5 && carDead == false){
 	carDead = true;
 	StartCoroutine("minus");
 		}
@@ -89,7 +89,7 @@ void OnTriggerEnter(Collider obj){
 		}
 	if(obj.gameObject.CompareTag("police")){
 	// Police contact is fatal right away, whatever the shield or mode.
-	carDameg = 0;
+	carDamage = 0;
 	carDead = true;
 	StartCoroutine("minus");
 	}
@@ -130,7 +130,7 @@ void OnTriggerEnter(Collider obj){
 		Application.LoadLevel("endGame");
 		}
 	// Still runs after the end scene is loaded, once the wait is over.
-	carDameg -= 28;
+	carDamage -= 28;
 	}
 
 void OnGUI(){

@@ -28,7 +28,7 @@ public class RaceTests
 		play.Do("wait 2");
 		Assert.Null(GameObject.Find("coin1"));
 		play.Do("hit Player traffic1", "touch Player heart");
-		Assert.Equal(140, carCollision.carDameg);
+		Assert.Equal(140, carCollision.carDamage);
 		play.Do("touch Player changeLap");
 		Assert.Equal(1, gameManager.lapNum);
 		Assert.Contains("sound: misile", play.Do("touch Player missileBonus"));
@@ -43,7 +43,7 @@ public class RaceTests
 		Play play = Race(0);
 		PlayerPrefs.SetInt("currentLevel", 2);
 		play.Do("hit Player traffic1", "hit Player ambulance", "hit Player deadObj");
-		Assert.Equal(140 - 3 * 28, carCollision.carDameg);
+		Assert.Equal(140 - 3 * 28, carCollision.carDamage);
 		Assert.Equal(2, PlayerPrefs.GetInt("6thAch"));
 		Assert.Equal(1.2f, GameObject.Find("Player").transform.position.x, 3);
 	}
@@ -54,14 +54,14 @@ public class RaceTests
 		Play play = Race(1);
 		PlayerPrefs.SetInt("currentLevel", 2);
 		play.Do("hit Player traffic1");
-		Assert.Equal(140, carCollision.carDameg);
+		Assert.Equal(140, carCollision.carDamage);
 		Assert.Equal(0, PlayerPrefs.GetInt("6thAch"));
 		Assert.Contains("sound: explosionSnd", play.Do("hit Player police"));
 		Assert.NotNull(GameObject.Find("explosion(Clone)"));
 		play = Race(2);
 		PlayerPrefs.SetInt("currentLevel", 2);
 		play.Do("touch Player shield", "hit Player traffic1", "hit Player deadObj");
-		Assert.Equal(140, carCollision.carDameg);
+		Assert.Equal(140, carCollision.carDamage);
 		Assert.Equal(1, PlayerPrefs.GetInt("6thAch"));
 		Assert.Equal(1.2f, GameObject.Find("Player").transform.position.x, 3);
 	}
