@@ -119,7 +119,7 @@ void OnTriggerEnter(Collider obj){
 		if(!audio.isPlaying && !AudioListener.pause)
 		audio.Play();
 		sleepVelocity = true;
-		GameObject exp = Instantiate(explosion,transform.position, Quaternion.identity) as GameObject;
+		Instantiate(explosion,transform.position, Quaternion.identity);
 		yield return new WaitForSeconds(4);
 		PlayerPrefs.SetInt("timerM",gameManager.timerM);	
 		PlayerPrefs.SetInt("timerS",gameManager.timerS);	

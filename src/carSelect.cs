@@ -207,8 +207,7 @@ public class carSelect : MonoBehaviour {
 			print("Please Use Android To Run This Function");
 		}
 		}
-		string earn = PlayerPrefs.GetString("isEarning");
-		if(earn == "true"){
+		if(PlayerPrefs.GetString("isEarning") == "true"){
 			GUI.Box(new Rect(0,0,x,y),server);
 		}
 		if(showWindow){

@@ -44,8 +44,6 @@ public class changeSoundWithScene : MonoBehaviour {
 
 
 	void OnGUI(){
-		float x = Screen.width ; 
-		float y = Screen.height ;
 		string earn = PlayerPrefs.GetString("isEarning");
 		if(earn == "false" || earn == string.Empty){
 		if(Application.loadedLevelName == "mainMenu"){

@@ -56,11 +56,9 @@ public class chooseRace : MonoBehaviour {
 		audioPlayer.playSound("button");
 		loadingB = true;
 	}
-		Color tempCol = Color.white;
 		// Text colour moves back and forth between white and grey over about 0.7 seconds, drawing
 		// the eye to the name field.
-		tempCol = Color.Lerp (Color.white, Color.black, Mathf.PingPong (Time.time*1.4f,0.5f));
-		GUI.skin.textField.normal.textColor = tempCol;
+		GUI.skin.textField.normal.textColor = Color.Lerp (Color.white, Color.black, Mathf.PingPong (Time.time*1.4f,0.5f));
 		playerName = GUI.TextField(new Rect(Screen.width/2-125,Screen.height-110,250,40),playerName);
 		GUI.skin = skin;
 		

@@ -218,8 +218,7 @@ public class mainMenu : MonoBehaviour
 			GUI.DrawTexture (new Rect (sw / 2 - 100, sh / 2 - 100, 200, 200), loading);
 		}
 		
-		string iss = PlayerPrefs.GetString("isEarning");
-		if(iss == "true")
+		if(PlayerPrefs.GetString("isEarning") == "true")
 		{
 			// Full-screen cover shown while "isEarning" is saved as the string "true".
 			GUI.Box(new Rect(0, 0, sw, sh),server);

@@ -89,7 +89,7 @@ public class missile_fire : MonoBehaviour
 				
 				Destroy (b, destroyTime);
 			} else {
-				timeToFire += 1 * Time.deltaTime;
+				timeToFire += Time.deltaTime;
 			}
 		}
 		
@@ -128,22 +128,14 @@ public class missile_fire : MonoBehaviour
 		}
 		
 		if (isEarning) {
-			float seconds = Time.time * 1f;
-			
-			float iss1 = seconds;
-			float iss2 = seconds;
-			
 			// From Time.time, e.g. t = 28.5: 28.5 % 6 = 4.5 polls Tapjoy points; 28.5 % 15 = 13.5
 			// ends the earning state.
-			iss1 %= 6;
-			iss2 %= 15;
-			
-			if (iss1 >= 4) {
+			if (Time.time % 6 >= 4) {
 				TapjoyPlugin.GetTapPoints ();
 				
 			}
 			
-			if (iss2 >= 13) {
+			if (Time.time % 15 >= 13) {
 				isEarning = false;
 			}
 		}
@@ -182,10 +174,10 @@ public class missile_fire : MonoBehaviour
 			
 				// The in-memory coin count overwrites the saved one before the balance is checked.
 				PlayerPrefs.SetInt("coins",gameManager.coins);
-				int cins= PlayerPrefs.GetInt("coins");
+				int curCoins= PlayerPrefs.GetInt("coins");
 			
-				if (cins >= 100) {
-				PlayerPrefs.SetInt("coins",cins-100);
+				if (curCoins >= 100) {
+				PlayerPrefs.SetInt("coins",curCoins-100);
 				// Sets the stock to 10 instead of adding 10, so any saved leftovers are replaced.
 				PlayerPrefs.SetInt("missile",10);
 				totalMissile=PlayerPrefs.GetInt("missile");
